@@ -20,6 +20,15 @@ namespace CyriBex
 
 		#endregion
 
+		// Nothing native is held in this version, so neither release path frees anything.
+		protected void DeleteMe()
+		{
+		}
+
+		protected void ReleaseOnFinalize()
+		{
+		}
+
 		~ManagedFilterEngine()
 		{
 			Dispose(false);

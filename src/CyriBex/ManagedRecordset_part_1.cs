@@ -79,6 +79,59 @@ namespace CyriBex
 			m_indexWellID = -1;
 		}
 
+		internal ManagedRecordset(CRecordset* pBaseSet) : this()
+		{
+			m_pBaseSet = pBaseSet;
+		}
+
+		public short GetNumFields()
+		{
+			return m_pBaseSet->GetNumFields();
+		}
+
+		public string GetFieldName(short index)
+		{
+			return m_pBaseSet->GetFieldName(index);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool IsEOF()
+		{
+			return m_pBaseSet->IsEOF();
+		}
+
+		public int MoveNext()
+		{
+			return m_pBaseSet->MoveNext();
+		}
+
+		public object GetFieldValue(short index)
+		{
+			return m_pBaseSet->GetFieldValue(index);
+		}
+
+		protected void DeleteMe()
+		{
+			if (m_pBaseSet != null)
+			{
+				m_pBaseSet->Close();
+				NativeMethods.Free(m_pBaseSet);
+				m_pBaseSet = null;
+			}
+			NativeMethods.Free(m_pName);
+			m_pName = null;
+			NativeMethods.Free(m_keyColumns);
+			m_keyColumns = null;
+			NativeMethods.Free(m_linkedDepthColumns);
+			m_linkedDepthColumns = null;
+			NativeMethods.Free(m_linkedDepthColumnsIndexed);
+			m_linkedDepthColumnsIndexed = null;
+			NativeMethods.Free(m_ordinateColumns);
+			m_ordinateColumns = null;
+			NativeMethods.Free(m_coordinateColumns);
+			m_coordinateColumns = null;
+		}
+
 		~ManagedRecordset()
 		{
 			Dispose(false);

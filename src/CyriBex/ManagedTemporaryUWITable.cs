@@ -13,6 +13,15 @@ namespace CyriBex
 			m_pTempTable = null;
 		}
 
+		protected void DeleteMe()
+		{
+			if (m_pTempTable != null)
+			{
+				NativeMethods.Free(m_pTempTable);
+				m_pTempTable = null;
+			}
+		}
+
 		~ManagedTemporaryUWITable()
 		{
 			Dispose(false);

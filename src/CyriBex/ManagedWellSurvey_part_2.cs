@@ -17,6 +17,27 @@ namespace CyriBex
 			m_azimuth = pAzimuth;
 		}
 
+		/// <summary>
+		/// The clone holds the same pointers; the caller still owns what they point to.
+		/// </summary>
+		public unsafe object Clone()
+		{
+			ManagedWellSurvey clone = new ManagedWellSurvey();
+			clone.SetSurveyPts(m_pSurveyPts);
+			clone.SetSurveySet(m_inclination, m_azimuth);
+			return clone;
+		}
+
+		/// <summary>
+		/// Lets go of the held pointers without freeing them.
+		/// </summary>
+		protected unsafe void DeleteMe()
+		{
+			m_pSurveyPts = null;
+			m_inclination = null;
+			m_azimuth = null;
+		}
+
 		public unsafe CGGXSurveyPts * GetSurveyPts()
 		{
 			return m_pSurveyPts;

@@ -17,27 +17,27 @@ namespace LorbeLia
 		/// </summary>
 		public short GetProjectDepthUnit()
 		{
-			return ManagedDataProvider.GetProjectDepthUnit();
+			return CyriBex.ManagedDataProvider.GetProjectDepthUnit();
 		}
 
 		public short GetDisplayDepthUnit()
 		{
-			return ManagedDataProvider.GetDisplayDepthUnit();
+			return CyriBex.ManagedDataProvider.GetDisplayDepthUnit();
 		}
 
 		public short GetProjectDistanceUnit()
 		{
-			return ManagedDataProvider.GetProjectDistanceUnit();
+			return CyriBex.ManagedDataProvider.GetProjectDistanceUnit();
 		}
 
 		public short GetDisplayDistanceUnit()
 		{
-			return ManagedDataProvider.GetDisplayDistanceUnit();
+			return CyriBex.ManagedDataProvider.GetDisplayDistanceUnit();
 		}
 
 		public string GetActiveStratColumnName()
 		{
-			return ManagedDataProvider.GetActiveStratColumnName();
+			return CyriBex.ManagedDataProvider.GetActiveStratColumnName();
 		}
 	}
 }

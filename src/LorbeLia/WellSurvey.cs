@@ -49,6 +49,16 @@ namespace LorbeLia
         }
 
         /// <summary>
+        /// Frees the held survey points with the native library and clears the pointer; freeing
+        /// none is harmless.
+        /// </summary>
+        private unsafe void DeleteMe()
+        {
+            NativeMethods.Free(m_pSurveyPts);
+            m_pSurveyPts = null;
+        }
+
+        /// <summary>
         /// Both branches end in DeleteMe, so explicit Dispose and the finalizer path release the
         /// native data the same way. The U1 marshalling makes the flag a one-byte bool at the
         /// native boundary.
@@ -109,6 +119,21 @@ namespace LorbeLia
         {
             // Defaults to a normal open; use the OpenType overload for read-only access.
             return GetCALLERELRecordset( OpenType.normal, name, filter, sort );
+        }
+
+        /// <summary>
+        /// Open a CALLEREL Recordset with the given open type.
+        /// </summary>
+        /// <param name="type">how to open the database</param>
+        /// <param name="name">the name to open</param>
+        /// <param name="filter">the filter to use</param>
+        /// <param name="sort">the sort instructions to use on the database</param>
+        /// <returns>a managed recordset, null on error.</returns>
+        public static ManagedRecordset GetCALLERELRecordset( OpenType type, string name, string filter, string sort )
+        {
+            CyriBex.ManagedRecordset recordset = CyriBex.ManagedDataProvider.GetCALLERELRecordset(
+                (CyriBex.ManagedDataProvider.OpenType)type, name, filter, sort, null );
+            return recordset != null ? new ManagedRecordset( recordset ) : null;
         }
     }
 }
