@@ -43,6 +43,15 @@ INSERT INTO Wells VALUES ('A', 300), ('B', 50), ('C', 900), ('D', NULL);";
 			Assert.True(set.IsEOF());
 			Assert.Equal(100, set.MoveNext());
 		}
+		// Disposing the wrapper closes the recordset it holds, so its read lock no longer blocks a writer.
+		LorbeLia.ManagedDataProvider.GetCALLERELRecordset("Wells", null, null).Dispose();
+		using (SqliteConnection connection = new SqliteConnection("Data Source=" + Environment.GetEnvironmentVariable("CALLEREL_PROJECT") + ";Default Timeout=1"))
+		{
+			connection.Open();
+			SqliteCommand command = connection.CreateCommand();
+			command.CommandText = "BEGIN EXCLUSIVE; COMMIT;";
+			command.ExecuteNonQuery();
+		}
 		Assert.Null(LorbeLia.ManagedDataProvider.GetCALLERELRecordset("NoSuchTable", null, null));
 		Assert.Null(LorbeLia.ManagedDataProvider.GetCALLERELRecordset("Wells", "Depth >", null));
 

@@ -18,7 +18,8 @@ namespace LorbeLia
 
 		protected void DeleteMe()
 		{
-			// Drops the reference only; the wrapped recordset is not disposed here.
+			// Disposes the wrapped recordset and drops the reference.
+			m_pManagedRecordset?.Dispose();
 			m_pManagedRecordset = null;
 		}
 
@@ -75,7 +76,9 @@ namespace LorbeLia
 			else
 			{
 				// The finalizer registers the wrapper, not the inner recordset, with
-				// GarbageManager.
+				// GarbageManager; the inner one's own finalizer hands it over, so the wrapper
+				// lets go of it first and it is not disposed twice.
+				m_pManagedRecordset = null;
 				ClassLib.GarbageManager.Register(this);
 			}
 		}
