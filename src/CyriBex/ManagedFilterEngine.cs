@@ -34,9 +34,9 @@ namespace CyriBex
 			Dispose(false);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (d)
+			if (disposing)
 			{
 				DeleteMe();
 			}

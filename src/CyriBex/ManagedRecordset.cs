@@ -141,9 +141,9 @@ namespace CyriBex
 		/// The finalizer path must not free native memory directly, so it registers with
 		/// GarbageManager instead.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (d)
+			if (disposing)
 			{
 				DeleteMe();
 			}

@@ -30,9 +30,9 @@ namespace CyriBex
 		/// <summary>
 		/// Both paths call DeleteMe, so native table cleanup also runs on the finalizer thread.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (d)
+			if (disposing)
 			{
 				DeleteMe();
 			}

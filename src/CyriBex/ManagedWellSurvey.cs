@@ -30,9 +30,9 @@ namespace CyriBex
 		/// True releases native state at once; false runs from the finalizer and defers cleanup to
 		/// GarbageManager.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (d)
+			if (disposing)
 			{
 				DeleteMe();
 			}

@@ -67,9 +67,9 @@ namespace LorbeLia
 			return m_pManagedRecordset.GetFieldValue(index); 
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool d)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (d)
+			if (disposing)
 			{
 				DeleteMe();
 			}

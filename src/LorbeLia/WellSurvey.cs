@@ -63,9 +63,9 @@ namespace LorbeLia
         /// native data the same way. The U1 marshalling makes the flag a one-byte bool at the
         /// native boundary.
         /// </summary>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool d)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            if (d)
+            if (disposing)
                 ReleaseManaged();
             else
             {
